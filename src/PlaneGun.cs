@@ -1,0 +1,32 @@
+using UnityEngine;
+
+/// <summary>
+/// Fires pooled bullets aligned with the gun's position and rotation.
+/// </summary>
+public class PlaneGun : MonoBehaviour {
+	public string bulletPrefab;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	public void Fire(){
+		// Calling Fire again adds another schedule; StopFire cancels all of them.
+		InvokeRepeating("createBullets", 0.5f, 0.2f);
+	}
+
+	public void StopFire(){
+		CancelInvoke("createBullets");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void createBullets(){
+		PlaneBullet x = ObjectPooler.instance.GetPooledGameObject(bulletPrefab).GetComponent<PlaneBullet>();
+		x.gameObject.transform.position = this.transform.position;
+		x.gameObject.transform.rotation = this.transform.rotation;
+	}
+}
