@@ -25,6 +25,7 @@ public class CarController : MonoBehaviour {
 	public Transform robotBody;
 	public GameObject robotCollider;
 	public GameObject speedEffect;
+	public PlayerGun playerGun;
 
 	public AudioClip hitOtherCarSound;
 	public AudioClip carDieSound;
@@ -37,6 +38,10 @@ public class CarController : MonoBehaviour {
 
 	[HideInInspector]
 	public bool isSuper;
+
+	// Set by the turn buttons: turningSpeed to the left, minus it to the right, 0 once released.
+	[HideInInspector]
+	public float leftRightSpeed;
 	
 	Transform mTrans;
 
@@ -225,6 +230,50 @@ public class CarController : MonoBehaviour {
 			jumpSpeed = jumpInitSpeed + 5f;
 			isGround = false;
 		}
+	}
+
+	// The turn buttons move one lane a press, as a swipe does.
+	public void TurnLeft()
+	{
+		leftRightSpeed = turningSpeed;
+		if (Config.gameStage == E_GameStage.GameRun && (int)Config.currentRoadIndex > 0)
+		{
+			Config.currentRoadIndex -= 1;
+			PlayAudio(2);
+			m_PlayerAction.SwitchAction(E_PlayerAnim.TurnLeft);
+		}
+	}
+	public void TurnRight()
+	{
+		leftRightSpeed = -turningSpeed;
+		if (Config.gameStage == E_GameStage.GameRun && (int)Config.currentRoadIndex < 3)
+		{
+			Config.currentRoadIndex += 1;
+			PlayAudio(3);
+			m_PlayerAction.SwitchAction(E_PlayerAnim.TurnRight);
+		}
+	}
+	public void TurnRun()
+	{
+		leftRightSpeed = 0;
+	}
+	// The gun fires for 5 seconds, as the other buffs last.
+	public void CarFire()
+	{
+		playerGun.Fire();
+		playerGun.CancelInvoke("StopFire");
+		playerGun.Invoke("StopFire", 5);
+	}
+	public void CarRocket()
+	{
+		GameObject r = ObjectPooler.instance.GetPooledGameObject("Rocket");
+		r.transform.position = transform.position + new Vector3(0, 0.35f, 0);
+	}
+	public void CarWing()
+	{
+		WingMan wingMan = ObjectPooler.instance.GetPooledGameObject("WingMan").GetComponent<WingMan>();
+		wingMan.transform.position = transform.position + new Vector3(-3, 1.5f, 0);
+		wingMan.StartFollow();
 	}
 
 	// Change Carmodel

@@ -75,16 +75,16 @@ public class GameManager : MonoBehaviour
         public bool unlocked;
         public bool paid;
         public string priceFormat;
-        public MotorController carPrefabs;
+        public CarController carPrefabs;
     }
     public PlayerCharacter[] playerCharacters;
 
     [HideInInspector]
     public Hashtable characterData = new Hashtable();
 
-    private Dictionary<string, MotorController> carPrefabs = new Dictionary<string, MotorController>();
+    private Dictionary<string, CarController> carPrefabs = new Dictionary<string, CarController>();
 
-    public MotorController m_PlayerController;
+    public CarController m_PlayerController;
 
     string lastFreeSpinDate = "NULLDATE";
 
@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 
         // m_CarIndex must be a key in carPrefabs, which LoadData fills from playerCharacters. An
         // unknown id throws KeyNotFoundException.
-        m_PlayerController = Instantiate(carPrefabs[m_CarIndex]) as MotorController;
+        m_PlayerController = Instantiate(carPrefabs[m_CarIndex]) as CarController;
         m_PlayerController.transform.parent = transform;
         m_PlayerController.transform.position = new Vector3(-12, 0, 0);
         // The road theme follows the chosen bike prefab.

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class MotorCollider : MonoBehaviour
 {
-	public MotorController car;
+	public CarController car;
 
 	// Use this for initialization
 	void Start ()

@@ -1,0 +1,25 @@
+// Stand-in for the Arabic shaping plug-in; a full shaper would outgrow all its callers. The text
+// is reversed for left-to-right display, its tashkeel marks (U+064B to U+0652) are dropped unless
+// asked for, and digits become Hindu digits (U+0660 to U+0669) when asked for. See README.md.
+using System.Text;
+
+namespace ArabicSupport
+{
+	public static class ArabicFixer
+	{
+		public static string Fix(string str, bool showTashkeel, bool useHinduNumbers)
+		{
+			var fixedText = new StringBuilder();
+			for (int i = str.Length - 1; i >= 0; i--)
+			{
+				char c = str[i];
+				if (!showTashkeel && c >= '\u064B' && c <= '\u0652')
+					continue;
+				if (useHinduNumbers && c >= '0' && c <= '9')
+					c = (char)('\u0660' + (c - '0'));
+				fixedText.Append(c);
+			}
+			return fixedText.ToString();
+		}
+	}
+}

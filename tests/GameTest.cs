@@ -1,0 +1,35 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The engine and the game keep static state, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts on a clear engine with no saved preferences and fixed random draws; what the
+/// game prints is kept in Log, and no script may have thrown by the end.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+	protected readonly StringWriter Log = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected GameTest()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+		Engine.Clear();
+		PlayerPrefs.DeleteAll();
+		SDKManager.Instance = new SDKManager();
+		iCloudManager.instance = new iCloudManager();
+		UnityEngine.Random.InitState(7);
+		Console.SetOut(Log);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+		Assert.Empty(Engine.Errors);
+		Engine.Clear();
+	}
+}
