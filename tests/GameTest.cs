@@ -26,6 +26,24 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(Log);
 	}
 
+	// The scene as the start builds it, loaded and shown for one frame.
+	protected static GameManager StartGame()
+	{
+		GameScene.Build();
+		Engine.Run();
+		Engine.Step();
+		return GameManager.Instance;
+	}
+
+	// From the start to a run: the start panel comes after 1.5 s, and a tap starts the run.
+	protected static GameManager StartRun()
+	{
+		GameManager gm = StartGame();
+		Player.Wait(1.5f);
+		Player.Tap();
+		return gm;
+	}
+
 	public void Dispose()
 	{
 		Console.SetOut(console);
