@@ -13,8 +13,8 @@ public class BossMonsterBullet : MonoBehaviour {
 
     public float xSpeed = 1f;
 
-	// Use this for initialization
-	void Start () {
+	// A pooled bullet falls again each time it is taken.
+	void OnEnable () {
         isGround = false;
 	}
 	

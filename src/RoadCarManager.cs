@@ -273,5 +273,21 @@ public class RoadCarManager : MonoBehaviour {
 
 	public void ResetRoadCarManager()
 	{
+		// Everything spawned for the run before goes back to its pool, so the new run starts on a
+		// clear road.
+		List<string> pools = new List<string>(treeRoadCars);
+		pools.AddRange(cityRoadCars);
+		pools.AddRange(desertRoadCars);
+		pools.AddRange(dropMonsterPrefab);
+		pools.AddRange(roadMonsterPrefab);
+		pools.AddRange(roadPlanes);
+		pools.AddRange(bossMonstePrefab);
+		pools.AddRange(new string[]{coinPrefab, rockPrefab, coinPlane, strongBuff, speedBuff, rocketBuff, bulletBuff});
+		foreach (string pool in pools)
+		{
+			ObjectPooler.instance.DestroyGameObjectByPoolName(pool);
+		}
+		hasBoss = false;
+		hasCoinPlane = false;
 	}
 };
