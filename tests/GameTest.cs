@@ -44,6 +44,35 @@ public abstract class GameTest : IDisposable
 		return gm;
 	}
 
+	// A run that ends on a rock after a second, with its end panel.
+	protected static GameManager CrashRun()
+	{
+		GameManager gm = StartRun();
+		Player.Wait(1);
+		Spawn("Rock", gm.m_PlayerController.transform.position.x + 4, 0, 0.72f);
+		Player.Wait(1);
+		Assert.True(gm.endPanel.gameObject.activeSelf);
+		return gm;
+	}
+
+	// A pooled object placed where the game's own spawning would place it.
+	protected static GameObject Spawn(string pool, float x, float y, float z)
+	{
+		GameObject go = ObjectPooler.instance.GetPooledGameObject(pool);
+		go.transform.position = new Vector3(x, y, z);
+		return go;
+	}
+
+	// How many objects of the pool are out.
+	protected static int Out(string pool)
+	{
+		int count = 0;
+		foreach (GameObject go in Engine.Objects)
+			if (go.name == pool + "(Clone)" && go.activeInHierarchy)
+				count++;
+		return count;
+	}
+
 	public void Dispose()
 	{
 		Console.SetOut(console);
