@@ -108,14 +108,21 @@ public static class Player
 		text.Append("out:");
 		foreach (GameObject prefab in ObjectPooler.instance.pooledPrefabs)
 		{
-			int count = 0;
-			foreach (GameObject go in Engine.Objects)
-				if (go.name == prefab.name + "(Clone)" && go.activeInHierarchy)
-					count++;
+			int count = Out(prefab.name);
 			if (count > 0)
 				text.Append(" " + prefab.name + " " + count);
 		}
 		return text.ToString();
+	}
+
+	// How many objects of the pool are out.
+	public static int Out(string pool)
+	{
+		int count = 0;
+		foreach (GameObject go in Engine.Objects)
+			if (go.name == pool + "(Clone)" && go.activeInHierarchy)
+				count++;
+		return count;
 	}
 
 	static void Widgets(Transform t, StringBuilder text)

@@ -51,12 +51,12 @@ public class EndTests : GameTest
 		Assert.Equal(Config.coinNum.ToString(), gm.coinLabel.text);
 		Assert.Equal(Config.coinNum, PlayerPrefs.GetInt("CoinNum"));
 		Assert.Equal(prizeStage + 1, PlayerPrefs.GetInt("PrizeStage"));
-		Assert.Equal(10, Out("CoinUIFly"));
+		Assert.Equal(10, Player.Out("CoinUIFly"));
 		Assert.Equal(UISound.instance.coinUISound, UISound.instance.GetComponent<AudioSource>().lastPlayed);
 		Assert.Equal("FREE GIFT IN TIME 3 M", gm.endPanel.giftLable.text);
 		Assert.False(gm.endPanel.giftButton.activeSelf);
 		Player.Wait(3);
-		Assert.Equal(0, Out("CoinUIFly"));
+		Assert.Equal(0, Player.Out("CoinUIFly"));
 	}
 
 	[Fact]

@@ -63,16 +63,6 @@ public abstract class GameTest : IDisposable
 		return go;
 	}
 
-	// How many objects of the pool are out.
-	protected static int Out(string pool)
-	{
-		int count = 0;
-		foreach (GameObject go in Engine.Objects)
-			if (go.name == pool + "(Clone)" && go.activeInHierarchy)
-				count++;
-		return count;
-	}
-
 	public void Dispose()
 	{
 		Console.SetOut(console);

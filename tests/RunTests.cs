@@ -59,8 +59,8 @@ public class RunTests : GameTest
 
 		Spawn("CoinPlane", bike.transform.position.x - 10, 3, 0.7f);
 		Player.Wait(3);
-		Assert.Equal(1, Out("CoinPlane"));
-		Assert.True(Out("DropCoin") > 0);
+		Assert.Equal(1, Player.Out("CoinPlane"));
+		Assert.True(Player.Out("DropCoin") > 0);
 		Player.Wait(3);
 		int dropped = 0;
 		foreach (GameObject go in Engine.Objects)
@@ -89,9 +89,9 @@ public class RunTests : GameTest
 		Player.Press("GamePanel", "ButtonRocket");
 		Player.Press("GamePanel", "ButtonWing");
 		Player.Wait(0.5f);
-		Assert.True(Out("Bullet") > 0);
-		Assert.Equal(1, Out("Rocket"));
-		Assert.Equal(1, Out("WingMan"));
+		Assert.True(Player.Out("Bullet") > 0);
+		Assert.Equal(1, Player.Out("Rocket"));
+		Assert.Equal(1, Player.Out("WingMan"));
 
 		Player.Wait(3.6f);
 		Assert.Equal(E_CarState.StrongLater, bike.carState);
@@ -114,8 +114,8 @@ public class RunTests : GameTest
 		Spawn("DropMonster", bike.transform.position.x + 15, 8, lane[3]);
 		Spawn("RoadPlane", bike.transform.position.x + 50, 4, bike.transform.position.z);
 		Player.Wait(1.2f);
-		Assert.True(Out("LandEffect") > 0);
-		Assert.True(Out("PlaneBullet") > 0);
+		Assert.True(Player.Out("LandEffect") > 0);
+		Assert.True(Player.Out("PlaneBullet") > 0);
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
 
 		Spawn("RoadMonster", bike.transform.position.x + 8, 0, lane[1]);
@@ -159,7 +159,7 @@ public class RunTests : GameTest
 		Player.Wait(1);
 		Assert.False(boss.gameObject.activeSelf);
 		Assert.False(gm.roadCarManager.hasBoss);
-		Assert.Equal(1, Out("DieEffect"));
+		Assert.Equal(1, Player.Out("DieEffect"));
 		Assert.Contains("blood === 0", Log.ToString());
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
 	}
