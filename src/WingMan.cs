@@ -14,6 +14,7 @@ public class WingMan : MonoBehaviour
 	Vector3 pos;
     public float initSpeed = 1.0f;
 	float initfollowSpeed;
+	float initfollowSpeedZ;
 	// Use this for initialization
 	void Start ()
 	{
@@ -32,9 +33,9 @@ public class WingMan : MonoBehaviour
 	{
 		if (!isStop) {
 			pos = transform.position;
-            // Both axes share one velocity ref, so x and z damping affect each other.
+            // Each axis has its own velocity ref, so x and z damping stay apart.
             pos.x = Mathf.SmoothDamp(pos.x, GameManager.Instance.m_PlayerController.transform.position.x, ref initfollowSpeed, speed);
-            pos.z = Mathf.SmoothDamp(pos.z, GameManager.Instance.m_PlayerController.transform.position.z, ref initfollowSpeed, speed);
+            pos.z = Mathf.SmoothDamp(pos.z, GameManager.Instance.m_PlayerController.transform.position.z, ref initfollowSpeedZ, speed);
 			transform.position = pos;
 
 		} else {

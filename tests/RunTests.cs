@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -94,6 +95,12 @@ public class RunTests : GameTest
 		Assert.Equal(1, Player.Out("WingMan"));
 
 		Player.Wait(3.6f);
+		// The wingman keeps close behind the bike, within the road, and keeps firing from its height.
+		Transform wing = Engine.Objects.First(go => go.name == "WingMan(Clone)").transform;
+		Assert.True(wing.gameObject.activeSelf);
+		Assert.InRange(bike.transform.position.x - wing.position.x, 0, 6);
+		Assert.InRange(wing.position.z, -1.9f, 1.9f);
+		Assert.True(Engine.Objects.Count(go => go.name == "Bullet(Clone)" && go.activeSelf && Mathf.Abs(go.transform.position.y - (wing.position.y - 1)) < 0.01f) > 3);
 		Assert.Equal(E_CarState.StrongLater, bike.carState);
 		Assert.True(bike.isSuper);
 		Player.Wait(3);
