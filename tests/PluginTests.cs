@@ -38,7 +38,8 @@ public class PluginTests : GameTest
 	[Fact]
 	public void J19_ArabicTextIsFixedWithTheComponentsFlags()
 	{
-		// "salam 12" with a fatha: reversed, the fatha kept or dropped, the digits Hindu or not.
+		// "salam 12" with a fatha: reversed but for the number, the fatha kept or dropped, the digits
+		// Hindu or not.
 		const string text = "\u0633\u064E\u0644\u0627\u0645 12";
 		GameObject mesh = new GameObject("3D text");
 		mesh.AddComponent<TextMesh>();
@@ -54,8 +55,8 @@ public class PluginTests : GameTest
 		Engine.Run();
 		Engine.Step();
 
-		Assert.Equal("\u0662\u0661 \u0645\u0627\u0644\u0633", mesh.GetComponent<TextMesh>().text);
-		Assert.Equal("\u0662\u0661 \u0645\u0627\u0644\u064E\u0633", gui.GetComponent<GUIText>().text);
-		Assert.EndsWith("Will appear correctly as:\n21 \u0645\u0627\u0644\u0633", sample.GetComponent<GUIText>().text);
+		Assert.Equal("\u0661\u0662 \u0645\u0627\u0644\u0633", mesh.GetComponent<TextMesh>().text);
+		Assert.Equal("\u0661\u0662 \u0645\u0627\u0644\u064E\u0633", gui.GetComponent<GUIText>().text);
+		Assert.EndsWith("Will appear correctly as:\n12 \u0645\u0627\u0644\u0633", sample.GetComponent<GUIText>().text);
 	}
 }
