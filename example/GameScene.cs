@@ -62,10 +62,10 @@ public static class GameScene
 		end.scoreLabel = Label(end.transform, "ScoreLabel");
 		end.highscoreLabel = Label(end.transform, "HighscoreLabel");
 		end.labelIconTweens = new List<TweenScale> { Tween<TweenScale>(end.scoreLabel.gameObject) };
-		end.bannerGift = Banner(end, "BannerGift", out end.giftLable, out end.giftButton);
-		end.bannerPrize = Banner(end, "BannerPrize", out end.prizeLable, out _);
-		end.bannerAds = Banner(end, "BannerAds", out end.adsLabel, out end.adsButton);
-		end.bannerRate = Banner(end, "BannerRate", out end.rateLabel, out end.rateButton);
+		end.bannerGift = Banner(end, "BannerGift", "GetGift", out end.giftLable, out end.giftButton);
+		end.bannerPrize = Banner(end, "BannerPrize", "BtnPrize", out end.prizeLable, out _);
+		end.bannerAds = Banner(end, "BannerAds", "BtnAds", out end.adsLabel, out end.adsButton);
+		end.bannerRate = Banner(end, "BannerRate", "BtnRate", out end.rateLabel, out end.rateButton);
 		end.panelLight = Obj("PanelLight", ui, false);
 		end.coinUIFlyPrefab = "CoinUIFly";
 		end.coinsEarned = 10;
@@ -79,8 +79,12 @@ public static class GameScene
 		box.meshGift = Add<MeshFilter>("Gift", box.meshScale.transform).gameObject;
 		box.giftMeshs = new List<Mesh> { new Mesh { name = "giftRed" }, new Mesh { name = "giftBlue" } };
 		box.prizeEffect = Add<ParticleSystem>("PrizeEffect", prize.transform, false);
-		prize.BtnPre = Button(prize.transform, "BtnPre");
-		prize.BtnBehind = Button(prize.transform, "BtnBehind");
+		prize.BtnPre = Obj("BtnPre", prize.transform);
+		Button(prize.BtnPre.transform, "PrizeButton");
+		Button(prize.BtnPre.transform, "CloseButton");
+		prize.BtnBehind = Obj("BtnBehind", prize.transform);
+		Button(prize.BtnBehind.transform, "PlayButton");
+		Button(prize.BtnBehind.transform, "ShareButton");
 		prize.GiftGoldNumLabel = Label(prize.transform, "GiftGoldNum");
 		prize.GiftGoldNumShadowLabel = Label(prize.transform, "GiftGoldNumShadow");
 		prize.GiftGoldTweens = Tween<TweenScale>(prize.GiftGoldNumLabel.gameObject);
@@ -101,8 +105,8 @@ public static class GameScene
 			Label(gm.languagePanel.transform, name, name);
 
 		EveryPlayPanel ep = gm.everyPlayPanel = Add<EveryPlayPanel>("EveryPlayPanel", ui, false);
-		ep.buttonFaceCam = Button(ep.transform, "ButtonFaceCam");
-		ep.buttonRecordShare = Button(ep.transform, "ButtonRecordShare");
+		ep.buttonFaceCam = Button(ep.transform, "ButtonEPFace");
+		ep.buttonRecordShare = Button(ep.transform, "ButtonEPShare");
 		ep.recordLabel = Label(ep.transform, "RecordLabel");
 		ep.VideoLabel = Label(ep.transform, "VideoLabel");
 		ep.FaceCamLabel = Label(ep.transform, "FaceCamLabel");
@@ -110,7 +114,7 @@ public static class GameScene
 		ep.record = Sprite(ep.transform, "Record", "camStart");
 
 		PausePanel pause = gm.pausePanel = Add<PausePanel>("PausePanel", ui, false);
-		pause.unPauseButton = Add<UIButton>("UnPauseButton", pause.transform);
+		pause.unPauseButton = Add<UIButton>("UnPauseBtn", pause.transform);
 		pause.unPauseLable = Label(pause.transform, "UnPauseLabel");
 
 		CharacterPanel chars = gm.characterPanel = Add<CharacterPanel>("CharacterPanel", ui, false);
@@ -366,12 +370,13 @@ public static class GameScene
 		return fire;
 	}
 
-	static GameObject Banner(EndPanel end, string name, out UILabel label, out GameObject button)
+	// A banner of the end panel; its button is named after the handler it sends.
+	static GameObject Banner(EndPanel end, string name, string handler, out UILabel label, out GameObject button)
 	{
 		GameObject banner = Obj(name, end.transform);
 		end.tweens.Add(Tween<TweenPosition>(banner));
 		label = Label(banner.transform, name + "Label");
-		button = Button(banner.transform, name + "Button");
+		button = Button(banner.transform, handler);
 		return banner;
 	}
 

@@ -26,7 +26,7 @@ public static class Player
 				Swipe(w[1]);
 				return string.Empty;
 			case "press" when w.Length == 3:
-				return Press(w[1], w[2]) ? string.Empty : w[1] + " is not shown";
+				return Press(w[1], w[2]) is string hidden ? hidden + " is not shown" : string.Empty;
 			case "pause":
 				Pause();
 				return string.Empty;
@@ -69,16 +69,24 @@ public static class Player
 		Engine.Step();
 	}
 
-	// What an NGUI button does: its handler is sent to the panel's object, while that panel is shown.
-	public static bool Press(string panel, string handler)
+	// What a tap on an NGUI button does: its handler is sent to the panel's object while that panel
+	// is shown and, where the panel holds a button of that name, that button is shown too. Returns
+	// the name of what is not shown, or null once pressed.
+	public static string Press(string panel, string handler)
 	{
+		GameObject shown = null;
 		foreach (GameObject go in Engine.Objects)
-			if (go.name == panel && go.activeInHierarchy)
-			{
-				go.SendMessage(handler);
-				return true;
-			}
-		return false;
+			if (shown == null && go.name == panel && go.activeInHierarchy)
+				shown = go;
+		if (shown == null)
+			return panel;
+		foreach (GameObject go in Engine.Objects)
+			if (go.name == handler && go.GetComponent<UIButton>() != null && !go.activeInHierarchy)
+				for (Transform t = go.transform.parent; t != null; t = t.parent)
+					if (t.gameObject == shown)
+						return handler;
+		shown.SendMessage(handler);
+		return null;
 	}
 
 	// The app is sent to the background.

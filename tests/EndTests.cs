@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -24,7 +25,7 @@ public class EndTests : GameTest
 		foreach (string pool in new[] { "CityCar", "RoadMonster", "RoadPlane", "Boss2", "CoinPlane", "Coin", "RocketBuff" })
 			Spawn(pool, x + 20, 0, 0);
 		gm.roadCarManager.hasBoss = true;
-		Assert.True(Player.Press("EndPanel", "NewGame"));
+		Assert.Null(Player.Press("EndPanel", "NewGame"));
 		Player.Wait(2);
 
 		Assert.Equal(E_GameStage.GameReady, Config.gameStage);
@@ -45,7 +46,7 @@ public class EndTests : GameTest
 		PlayerPrefs.SetInt("PrizeStage", prizeStage);
 		GameManager gm = CrashRun();
 		Assert.True(gm.endPanel.giftButton.activeSelf);
-		Assert.True(Player.Press("EndPanel", "GetGift"));
+		Assert.Null(Player.Press("EndPanel", "GetGift"));
 
 		Assert.InRange(Config.coinNum, least, most);
 		Assert.Equal(Config.coinNum.ToString(), gm.coinLabel.text);
@@ -55,6 +56,10 @@ public class EndTests : GameTest
 		Assert.Equal(UISound.instance.coinUISound, UISound.instance.GetComponent<AudioSource>().lastPlayed);
 		Assert.Equal("FREE GIFT IN TIME 3 M", gm.endPanel.giftLable.text);
 		Assert.False(gm.endPanel.giftButton.activeSelf);
+		// While the wait runs, the gift button is hidden and a press pays nothing.
+		int coins = Config.coinNum;
+		Assert.Equal("GetGift", Player.Press("EndPanel", "GetGift"));
+		Assert.Equal(coins, Config.coinNum);
 		Player.Wait(3);
 		Assert.Equal(0, Player.Out("CoinUIFly"));
 	}
@@ -65,8 +70,8 @@ public class EndTests : GameTest
 		PlayerPrefs.SetInt("CoinNum", 600);
 		GameManager gm = CrashRun();
 		Assert.True(gm.endPanel.bannerPrize.activeSelf);
-		Assert.True(Player.Press("EndPanel", "BtnPrize"));
-		Assert.True(Player.Press("PrizePanel", "PrizeButton"));
+		Assert.Null(Player.Press("EndPanel", "BtnPrize"));
+		Assert.Null(Player.Press("PrizePanel", "PrizeButton"));
 		Assert.Equal(100, Config.coinNum);
 		Player.Wait(1);
 
@@ -76,7 +81,7 @@ public class EndTests : GameTest
 		Assert.True(gm.IsUnLockById(won.id));
 		Assert.Contains(won.id + ",True", PlayerPrefs.GetString("Characters"));
 		Assert.False(gm.prizePanel.prizeBox.gameObject.activeSelf);
-		Assert.True(Player.Press("PrizePanel", "PlayButton"));
+		Assert.Null(Player.Press("PrizePanel", "PlayButton"));
 		Player.Wait(1.5f);
 		Assert.Equal(E_GameStage.GameReady, Config.gameStage);
 		Assert.Equal("Bike" + won.id + "(Clone)", gm.m_PlayerController.name);
@@ -85,15 +90,22 @@ public class EndTests : GameTest
 	[Fact]
 	public void J13_VideoPaysRateIsSavedRankOpensAndShareSendsAPng()
 	{
+		// The first gift was claimed a moment ago: the ads banner comes, and the rate banner may
+		// take the gift banner's place while the wait runs.
 		PlayerPrefs.SetInt("HasShowGift", 1);
+		PlayerPrefs.SetString("LastFreeSpinDate", DateTime.UtcNow.ToFileTimeUtc().ToString());
+		PlayerPrefs.SetString("TotalSpinsCount", "2");
+		// Draws under which the gift banner stays hidden on this end panel.
+		UnityEngine.Random.InitState(2);
 		GameManager gm = CrashRun();
 		Assert.True(gm.endPanel.bannerAds.activeSelf);
-		Player.Press("EndPanel", "BtnAds");
+		Assert.True(gm.endPanel.bannerRate.activeSelf);
+		Assert.Null(Player.Press("EndPanel", "BtnAds"));
 		Assert.Equal(50, Config.coinNum);
 		Assert.Equal("YOU GOT 50 COINS", gm.endPanel.adsLabel.text);
 		Assert.False(gm.endPanel.adsButton.activeSelf);
 
-		Player.Press("EndPanel", "BtnRate");
+		Assert.Null(Player.Press("EndPanel", "BtnRate"));
 		Assert.Equal(1, PlayerPrefs.GetInt("appraise"));
 		Assert.False(gm.endPanel.rateButton.activeSelf);
 		Player.Press("EndPanel", "BtnRank");

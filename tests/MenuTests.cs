@@ -19,7 +19,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetString("Characters", "003,True");
 		GameManager gm = StartGame();
 		Player.Wait(1.5f);
-		Assert.True(Player.Press("StartPanel", "BtnCharacter"));
+		Assert.Null(Player.Press("StartPanel", "BtnCharacter"));
 		Assert.Equal("SCOOTER", gm.characterPanel.nameLabel.text);
 		Assert.Equal("2/4", gm.characterPanel.unlockLabel.text);
 		Assert.False(Black(Shown(gm)));
@@ -50,7 +50,7 @@ public class MenuTests : GameTest
 	{
 		GameManager gm = StartGame();
 		Player.Wait(1.5f);
-		Assert.True(Player.Press("StartPanel", "BtnSetting"));
+		Assert.Null(Player.Press("StartPanel", "BtnSetting"));
 		Assert.Equal("SOUND", gm.settingPanel.labelSound.text);
 		Player.Press("SettingPanel", "ButtonSound");
 		Assert.Equal(1, PlayerPrefs.GetInt("SoundOff"));
@@ -84,7 +84,7 @@ public class MenuTests : GameTest
 		EveryPlayPanel.hasRecord = EveryPlayPanel.isRecord = false;
 		GameManager gm = StartGame();
 		Player.Wait(1.5f);
-		Assert.True(Player.Press("StartPanel", "BtnEveryPlay"));
+		Assert.Null(Player.Press("StartPanel", "BtnEveryPlay"));
 		EveryPlayPanel panel = gm.everyPlayPanel;
 		Assert.Equal("RECORD", panel.recordLabel.text);
 		Assert.True(panel.buttonFaceCam.activeSelf);
@@ -122,7 +122,7 @@ public class MenuTests : GameTest
 		Player.Wait(1);
 		Assert.Equal(x, bike.position.x);
 
-		Assert.True(Player.Press("PausePanel", "UnPauseBtn"));
+		Assert.Null(Player.Press("PausePanel", "UnPauseBtn"));
 		Assert.Equal("3", gm.pausePanel.unPauseLable.text);
 		Player.Wait(1.05f);
 		Assert.Equal("2", gm.pausePanel.unPauseLable.text);

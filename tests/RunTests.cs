@@ -86,7 +86,7 @@ public class RunTests : GameTest
 		Assert.True(bike.transform.position.x > bus.transform.position.x + 3 || !bus.gameObject.activeSelf);
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
 
-		Assert.True(Player.Press("GamePanel", "ButtonFire"));
+		Assert.Null(Player.Press("GamePanel", "ButtonFire"));
 		Player.Press("GamePanel", "ButtonRocket");
 		Player.Press("GamePanel", "ButtonWing");
 		Player.Wait(0.5f);

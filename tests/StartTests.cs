@@ -33,7 +33,7 @@ public class StartTests : GameTest
 	{
 		GameManager gm = StartGame();
 		Player.Wait(1.5f);
-		Assert.True(Player.Press("StartPanel", "ButtonStart"));
+		Assert.Null(Player.Press("StartPanel", "ButtonStart"));
 		Player.Wait(2.5f);
 
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
@@ -82,7 +82,7 @@ public class StartTests : GameTest
 		for (int i = 0; i < 4; i++)
 			Player.Swipe("right");
 		Assert.Equal(E_RoadIndex.Right2, Config.currentRoadIndex);
-		Assert.True(Player.Press("GamePanel", "TurnLeftDown"));
+		Assert.Null(Player.Press("GamePanel", "TurnLeftDown"));
 		Assert.Equal(E_RoadIndex.Right1, Config.currentRoadIndex);
 		Assert.True(bike.leftRightSpeed > 0);
 		Player.Press("GamePanel", "TurnLeftUp");
