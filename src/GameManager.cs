@@ -116,7 +116,7 @@ public class GameManager : MonoBehaviour
         //资源
         ResetPlayer();
         //场景 相机
-        if (sceneCamera.playerTrans == null)
+        if (sceneCamera.playerTrans != m_PlayerController.transform)
         {
             sceneCamera.playerTrans = m_PlayerController.transform;
         }

@@ -31,6 +31,7 @@ public class EndTests : GameTest
 		Assert.Equal(E_GameStage.GameReady, Config.gameStage);
 		Assert.False(gm.endPanel.gameObject.activeSelf);
 		Assert.Equal(-12, gm.m_PlayerController.transform.position.x);
+		Assert.Equal(-18, gm.sceneCamera.transform.position.x);
 		Assert.False(gm.roadCarManager.hasBoss);
 		foreach (GameObject go in Engine.Objects)
 			Assert.False(go.activeInHierarchy && (go.GetComponent<RoadCar>() != null || go.GetComponent<RoadBlock>() != null

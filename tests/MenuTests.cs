@@ -5,7 +5,9 @@ public class MenuTests : GameTest
 {
 	static Character Shown(GameManager gm)
 	{
-		return gm.characterPanel.characterAnchor.transform.GetChild(0).GetComponent<Character>();
+		// The car shown last: the one it replaces goes at the end of the frame.
+		Transform anchor = gm.characterPanel.characterAnchor.transform;
+		return anchor.GetChild(anchor.childCount - 1).GetComponent<Character>();
 	}
 
 	static bool Black(Character character)

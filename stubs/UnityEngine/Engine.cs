@@ -28,6 +28,8 @@ namespace UnityEngine
         static List<Invocation> invokes = new List<Invocation>();
         static List<Routine> routines = new List<Routine>();
         static HashSet<(Collider, Collider)> overlaps = new HashSet<(Collider, Collider)>();
+        // As in the engine, Destroy takes effect at the end of the frame.
+        static readonly List<GameObject> doomed = new List<GameObject>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
         // Marks an object that the start makes only to be copied: it is never run.
@@ -78,6 +80,9 @@ namespace UnityEngine
                 if (b.started && b.live)
                     Call(b, "LateUpdate");
             Triggers();
+            foreach (var go in doomed.ToArray())
+                DestroyObject(go);
+            doomed.Clear();
             Input.EndStep();
         }
 
@@ -90,6 +95,7 @@ namespace UnityEngine
             invokes.Clear();
             routines.Clear();
             overlaps.Clear();
+            doomed.Clear();
             Errors.Clear();
             running = false;
             Time.timeScale = 1;
@@ -153,6 +159,11 @@ namespace UnityEngine
                 return;
             b.live = false;
             Call(b, "OnDisable");
+        }
+
+        internal static void Doom(GameObject go)
+        {
+            doomed.Add(go);
         }
 
         internal static void DestroyObject(GameObject go)

@@ -59,7 +59,7 @@ namespace UnityEngine
             if (go == null && obj is Component)
                 go = ((Component)obj).gameObject;
             if (go != null)
-                Engine.DestroyObject(go);
+                Engine.Doom(go);
         }
 
         // Copies the whole object with its children. Public fields are copied; references into the
