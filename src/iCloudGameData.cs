@@ -51,9 +51,9 @@ public class iCloudData
                 return 0f;
             }
 
-            // Convert.ToSingle parses with the current culture and throws FormatException on
-            // non-numeric text.
-            return System.Convert.ToSingle(_val);
+            // Parsed with the invariant culture, the same on every device; non-numeric text
+            // throws FormatException.
+            return System.Convert.ToSingle(_val, System.Globalization.CultureInfo.InvariantCulture);
         }
     }
 
@@ -125,9 +125,9 @@ public class iCloudGameData : MonoBehaviour {
     {
         string val = string.Empty;
         val = iCloudManager.instance.requestDataForKey(key);
-        // The callback runs before this method returns. The bytes are the raw text encoded with
-        // Encoding.Default, not the comma list that bytesValue parses.
-        callback(Encoding.Default.GetBytes(val));
+        // The callback runs before this method returns, with the bytes of the stored comma list,
+        // or null for the empty marker.
+        callback(new iCloudData(key, val).bytesValue);
     }
     
     public void SetGameDataByte(string key, byte[] value)

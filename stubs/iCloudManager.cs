@@ -2,7 +2,6 @@
 // values in memory. See README.md.
 using System;
 using System.Collections.Generic;
-using System.Text;
 
 public class ISN_Result
 {
@@ -40,9 +39,9 @@ public class iCloudManager
 		OnCloundDataChangedAction?.Invoke();
 	}
 
-	// The bytes are kept as their Encoding.Default text.
+	// The bytes are kept as the comma list of their decimal values that iCloudData reads.
 	public void setData(string key, byte[] data)
 	{
-		setString(key, Encoding.Default.GetString(data));
+		setString(key, string.Join(",", data));
 	}
 }

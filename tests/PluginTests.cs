@@ -10,12 +10,15 @@ public class PluginTests : GameTest
 		Engine.Run();
 		cloud.Init();
 		cloud.SetGameData("rider", "blue");
-		cloud.SetGameDataByte("save", new byte[] { 72, 105 });
+		cloud.SetGameDataByte("save", new byte[] { 72, 0, 255 });
 		byte[] saved = null;
 		cloud.GetGameDataByte("save", bytes => saved = bytes);
+		byte[] absent = { 1 };
+		cloud.GetGameDataByte("none", bytes => absent = bytes);
 
 		Assert.Equal("blue", cloud.GetGameData("rider"));
-		Assert.Equal(new byte[] { 72, 105 }, saved);
+		Assert.Equal(new byte[] { 72, 0, 255 }, saved);
+		Assert.Null(absent);
 		Assert.Equal("null", cloud.GetGameData("never"));
 		Assert.Contains("iCloud============Initialization Success!", Log.ToString());
 		Assert.Contains("riderblue", Log.ToString());
