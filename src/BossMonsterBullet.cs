@@ -43,37 +43,34 @@ public class BossMonsterBullet : MonoBehaviour {
     void OnTriggerEnter(Collider other)
     {
         if (other.tag.Equals("Player"))
+        {//碰撞到玩家，玩家死亡；
+            // Hitting the player ends the run through the car that the MotorCollider points
+            // to.
+            other.GetComponent<MotorCollider>().car.CarDie();
+        }
+        else if (other.tag.Equals("RoadCar"))
+        {//碰撞到路上的车，小车死亡
+            other.GetComponent<RoadCarCollider>().roadCar.BrokenToDie();
+        }
+        else if (other.tag.Equals("RoadBlock"))
         {
-            if (other.tag.Equals("Player"))
-            {//碰撞到玩家，玩家死亡；
-                // Hitting the player ends the run through the car that the MotorCollider points
-                // to.
-                other.GetComponent<MotorCollider>().car.CarDie();
-            }
-            else if (other.tag.Equals("RoadCar"))
-            {//碰撞到路上的车，小车死亡
-                other.GetComponent<RoadCarCollider>().roadCar.BrokenToDie();
-            }
-            else if (other.tag.Equals("RoadBlock"))
+            if (other.GetComponent<RoadBlock>() != null)
             {
-                if (other.GetComponent<RoadBlock>() != null)
-                {
-                    other.GetComponent<RoadBlock>().ColliderToDie();
-                }
+                other.GetComponent<RoadBlock>().ColliderToDie();
             }
-            else if (other.tag.Equals("RoadMonster"))
-            {//碰撞到怪兽，怪兽死亡；
-                if (other.GetComponent<RoadMonster>() != null)
-                {
-                    other.GetComponent<RoadMonster>().BrokenToDie();
-                }
+        }
+        else if (other.tag.Equals("RoadMonster"))
+        {//碰撞到怪兽，怪兽死亡；
+            if (other.GetComponent<RoadMonster>() != null)
+            {
+                other.GetComponent<RoadMonster>().BrokenToDie();
             }
-            else if (other.tag.Equals("DropMonster"))
-            {//碰撞到破裂的怪兽
-                if (other.GetComponent<DropMonster>() != null)
-                {
-                    other.GetComponent<DropMonster>().ColliderToDie();
-                }
+        }
+        else if (other.tag.Equals("DropMonster"))
+        {//碰撞到破裂的怪兽
+            if (other.GetComponent<DropMonster>() != null)
+            {
+                other.GetComponent<DropMonster>().ColliderToDie();
             }
         }
     }

@@ -215,6 +215,8 @@ public class CarController : MonoBehaviour {
 			return;
 		}
 		Config.gameStage = E_GameStage.GameFail;
+		// A pending return to Run from a buff's blinking would end the die state.
+		CancelInvoke("ChangeStateToRun");
 		PlayAudio(0);
 		GameManager.Instance.endPanel.Show(true);
 		carState = E_CarState.Die;

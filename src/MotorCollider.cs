@@ -55,7 +55,7 @@ public class MotorCollider : MonoBehaviour
             {
                 // Only a hit offset at least 0.3 in z, from a player at least as heavy, wins a
                 // coin; a head-on or heavier car kills the player.
-                if (Mathf.Abs(car.transform.position.z - other.gameObject.transform.position.z) >= 0.3f && car.mWeight >= other.GetComponent<RoadCarCollider>().roadCar.mWeight)
+                if (other.GetComponent<RoadCarCollider>() != null && Mathf.Abs(car.transform.position.z - other.gameObject.transform.position.z) >= 0.3f && car.mWeight >= other.GetComponent<RoadCarCollider>().roadCar.mWeight)
                 {
                     if (other.GetComponent<RoadCarCollider>() != null)
                     {

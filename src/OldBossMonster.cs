@@ -25,7 +25,7 @@ public class OldBossMonster : MonoBehaviour {
 
 	void Update () {
 		transform.position = transform.position + Vector3.right * speed * Time.deltaTime;
-		if (IsFire) {
+		if (mIsFire) {
 			if(transform.position.x - GameManager.Instance.m_PlayerController.transform.position.x < 8){
 				speed = GameManager.Instance.m_PlayerController.mSpeed;
 				if(!IsFire){

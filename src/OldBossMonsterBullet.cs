@@ -8,9 +8,8 @@ public class OldBossMonsterBullet : MonoBehaviour {
 	Vector3 pos;
 	public float downSpeed = 5f;
 	public float xSpeed = 1f;
-	// Use this for initialization
-	void Start () {
-		// isGround is set only in Start, so a reused bullet keeps its previous value.
+	// A pooled bullet falls again each time it is taken.
+	void OnEnable () {
 		isGround = false;
 	}
 	
@@ -39,28 +38,26 @@ public class OldBossMonsterBullet : MonoBehaviour {
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.tag.Equals ("Player")) {
-			if (other.tag.Equals ("Player")) {
-				other.GetComponent<MotorCollider> ().car.CarDie ();
-				
-			} else if (other.tag.Equals ("RoadCar")) {
-				other.GetComponent<RoadCarCollider> ().roadCar.BrokenToDie ();
-				
-			} else if (other.tag.Equals ("RoadBlock")) {
-				if (other.GetComponent<RoadBlock> () != null) {
-					other.GetComponent<RoadBlock> ().ColliderToDie ();
-				}
-				
-			} else if (other.tag.Equals ("RoadMonster")) {
-				if (other.GetComponent<RoadMonster> () != null) {
-					other.GetComponent<RoadMonster> ().BrokenToDie ();
-				}
-				
-			}else if (other.tag.Equals ("DropMonster")) {
-				if (other.GetComponent<DropMonster> () != null) {
-					other.GetComponent<DropMonster> ().ColliderToDie ();
-				}
-				
+			other.GetComponent<MotorCollider> ().car.CarDie ();
+			
+		} else if (other.tag.Equals ("RoadCar")) {
+			other.GetComponent<RoadCarCollider> ().roadCar.BrokenToDie ();
+			
+		} else if (other.tag.Equals ("RoadBlock")) {
+			if (other.GetComponent<RoadBlock> () != null) {
+				other.GetComponent<RoadBlock> ().ColliderToDie ();
 			}
+			
+		} else if (other.tag.Equals ("RoadMonster")) {
+			if (other.GetComponent<RoadMonster> () != null) {
+				other.GetComponent<RoadMonster> ().BrokenToDie ();
+			}
+			
+		}else if (other.tag.Equals ("DropMonster")) {
+			if (other.GetComponent<DropMonster> () != null) {
+				other.GetComponent<DropMonster> ().ColliderToDie ();
+			}
+			
 		}
 	}
 }

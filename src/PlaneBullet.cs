@@ -14,7 +14,7 @@ public class PlaneBullet : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Moves against the bullet's own right direction, as set from the gun's rotation.
-		transform.position = transform.position + transform.rotation * transform.right * -flySpeed * Time.deltaTime;
+		transform.position = transform.position + transform.right * -flySpeed * Time.deltaTime;
 
 		// Recycled when it is more than 15 units behind or more than 100 units ahead of the
 		// player.

@@ -24,7 +24,7 @@ public class RoadCarAICollider : MonoBehaviour {
 			}
             //When collider nor to change, then immigrate car speed is slowdown.
             //不交换车速时，迁跃车则减速，防止卡住
-			if (roadCar.transform.position.x < tempRoadCar.transform.position.x && roadCar.mSpeed <= tempRoadCar.mSpeed) {				
+			else if (roadCar.transform.position.x < tempRoadCar.transform.position.x && roadCar.mSpeed <= tempRoadCar.mSpeed) {				
 				// Rear car drops to 1.5 below the front car so the two separate instead of staying
 				// overlapped.
 				roadCar.mSpeed = tempRoadCar.mSpeed - 1.5f;

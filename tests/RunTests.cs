@@ -23,7 +23,7 @@ public class RunTests : GameTest
 		Assert.Equal(1, Config.coinNum);
 		Assert.Equal("1", gm.coinLabel.text);
 		Assert.Equal(6, front.mSpeed);
-		Assert.Equal(4.5f, rear.mSpeed);
+		Assert.Equal(2, rear.mSpeed);
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
 
 		Spawn("CityCar", bike.transform.position.x + 6, 0, lane[0]);
@@ -124,6 +124,11 @@ public class RunTests : GameTest
 		Assert.True(Player.Out("LandEffect") > 0);
 		Assert.True(Player.Out("PlaneBullet") > 0);
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
+		// A bullet flies back and down along its gun's tilt of 20 degrees.
+		Transform shot = Engine.Objects.Last(go => go.name == "PlaneBullet(Clone)" && go.activeSelf).transform;
+		Vector3 from = shot.position;
+		Engine.Step();
+		Assert.Equal(System.Math.Tan(20 * System.Math.PI / 180), (shot.position.y - from.y) / (shot.position.x - from.x), 3);
 
 		Spawn("RoadMonster", bike.transform.position.x + 8, 0, lane[1]);
 		Player.Wait(0.6f);
@@ -169,5 +174,29 @@ public class RunTests : GameTest
 		Assert.Equal(1, Player.Out("DieEffect"));
 		Assert.Contains("blood === 0", Log.ToString());
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
+	}
+
+	[Fact]
+	public void J9_AFiringOldBossShootsBulletsThatFallEachTimeTheyAreTaken()
+	{
+		GameManager gm = StartRun();
+		CarController bike = gm.m_PlayerController;
+		GameObject bullet = Engine.Prefab(new GameObject("OldBossBullet"));
+		bullet.AddComponent<OldBossMonsterBullet>();
+		ObjectPooler.instance.pooledPrefabs.Add(bullet);
+		OldBossMonster boss = new GameObject("OldBoss").AddComponent<OldBossMonster>();
+		boss.mIsFire = true;
+		boss.mBullet = "OldBossBullet";
+		boss.firePos = boss.transform;
+		boss.transform.position = new Vector3(bike.transform.position.x + 6, 3, lane[0]);
+		Player.Wait(1);
+		Assert.Equal(2, Player.Out("OldBossBullet"));
+		Transform shot = Engine.Objects.First(go => go.name == "OldBossBullet(Clone)").transform;
+		Assert.Equal(0, shot.position.y);
+
+		ObjectPooler.instance.DestroyGameObject(shot.gameObject);
+		Player.Wait(0.45f);
+		Assert.True(shot.gameObject.activeSelf);
+		Assert.InRange(shot.position.y, 0.1f, 2.9f);
 	}
 }
