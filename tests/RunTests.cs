@@ -63,11 +63,7 @@ public class RunTests : GameTest
 		Assert.Equal(1, Player.Out("CoinPlane"));
 		Assert.True(Player.Out("DropCoin") > 0);
 		Player.Wait(3);
-		int dropped = 0;
-		foreach (GameObject go in Engine.Objects)
-			if (go.name == "DropCoin(Clone)")
-				dropped++;
-		Assert.InRange(dropped, 1, 8);
+		Assert.InRange(Engine.Objects.Count(go => go.name == "DropCoin(Clone)"), 1, 8);
 		Assert.True(Config.coinNum > 1);
 		Assert.Equal(E_GameStage.GameRun, Config.gameStage);
 	}
@@ -155,13 +151,7 @@ public class RunTests : GameTest
 
 		Player.Wait(0.2f);
 		Assert.True(boss.transform.position.z > 0);
-		GameObject reused = null;
-		foreach (GameObject go in Engine.Objects)
-			if (go.name == "BossBullet(Clone)")
-			{
-				Assert.Null(reused);
-				reused = go;
-			}
+		GameObject reused = Assert.Single(Engine.Objects, go => go.name == "BossBullet(Clone)");
 		Assert.True(reused.activeSelf);
 		Assert.InRange(reused.transform.position.y, 0, 2.5f);
 
