@@ -85,9 +85,9 @@ public class CoinUIFly : MonoBehaviour
 	void KillMe()
 	{
 		// spawn ring effect
-		GameObject temp = (GameObject)Object.Instantiate(coinFlash);
-		temp.transform.parent = coinParent;
-		temp.transform.position = thisTransform.position;
+		GameObject flash = Object.Instantiate(coinFlash);
+		flash.transform.parent = coinParent;
+		flash.transform.position = thisTransform.position;
 
 		// The mesh is hidden right away, and the object stays alive for 1.4 s so the flash can
 		// play before the coin is pooled.

@@ -145,7 +145,7 @@ public class GameManager : MonoBehaviour
 
         // m_CarIndex must be a key in carPrefabs, which LoadData fills from playerCharacters. An
         // unknown id throws KeyNotFoundException.
-        m_PlayerController = Instantiate(carPrefabs[m_CarIndex]) as CarController;
+        m_PlayerController = Instantiate(carPrefabs[m_CarIndex]);
         m_PlayerController.transform.parent = transform;
         m_PlayerController.transform.position = new Vector3(-12, 0, 0);
         // The road theme follows the chosen bike prefab.
@@ -453,8 +453,8 @@ public class GameManager : MonoBehaviour
         if (t.TotalSeconds >= -1)
             return t;
 
-        DateTime yo = getNowTime();
-        string nowString = yo.ToFileTimeUtc().ToString();
+        DateTime now = getNowTime();
+        string nowString = now.ToFileTimeUtc().ToString();
         PlayerPrefs.SetString("LastFreeSpinDate", nowString);
         PlayerPrefs.Save();
         //修改内存中的数据，避免下次还是时间取值为NULLDATE
@@ -484,8 +484,7 @@ public class GameManager : MonoBehaviour
         // Prefers UnbiasedTime and falls back to system UTC on any exception.
         try
         {
-            DateTime UnbiasedTimeDT = UnbiasedTime.Instance.Now();
-            return UnbiasedTimeDT.ToUniversalTime();
+            return UnbiasedTime.Instance.Now().ToUniversalTime();
         }
         catch
         {
@@ -502,7 +501,7 @@ public class GameManager : MonoBehaviour
         bytes = read.EncodeToPNG();
 
         string path = Path.Combine(Application.persistentDataPath, "BlockyBike.png");
-        Debug.Log(Path.Combine(Application.persistentDataPath, "BlockyBike.png"));
+        Debug.Log(path);
         File.WriteAllBytes(path, bytes);
     }
 }

@@ -13,21 +13,20 @@ public class RoadCarAICollider : MonoBehaviour {
 
 	void OnTriggerEnter(Collider other){
 		if (other.tag.Equals ("RoadCarAI")) {			
-			RoadCarAICollider tempCar = other.GetComponent<RoadCarAICollider> ();
-			RoadCar tempRoadCar = tempCar.roadCar;
+			RoadCar otherCar = other.GetComponent<RoadCarAICollider> ().roadCar;
 			//When collider is immigrant car is left to be main car, then swap the speed.
 			//避免车子再次碰撞交换速度
-			if (roadCar.transform.position.x < tempRoadCar.transform.position.x && roadCar.mSpeed > tempRoadCar.mSpeed) {
+			if (roadCar.transform.position.x < otherCar.transform.position.x && roadCar.mSpeed > otherCar.mSpeed) {
 				float tempSpeed = roadCar.mSpeed;
-				roadCar.mSpeed = tempRoadCar.mSpeed;
-				tempRoadCar.mSpeed = tempSpeed;
+				roadCar.mSpeed = otherCar.mSpeed;
+				otherCar.mSpeed = tempSpeed;
 			}
             //When collider nor to change, then immigrate car speed is slowdown.
             //不交换车速时，迁跃车则减速，防止卡住
-			else if (roadCar.transform.position.x < tempRoadCar.transform.position.x && roadCar.mSpeed <= tempRoadCar.mSpeed) {				
+			else if (roadCar.transform.position.x < otherCar.transform.position.x && roadCar.mSpeed <= otherCar.mSpeed) {				
 				// Rear car drops to 1.5 below the front car so the two separate instead of staying
 				// overlapped.
-				roadCar.mSpeed = tempRoadCar.mSpeed - 1.5f;
+				roadCar.mSpeed = otherCar.mSpeed - 1.5f;
 			}
 
 			//When advanced , then show car horn and remind others

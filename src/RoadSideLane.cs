@@ -72,10 +72,8 @@ public class RoadSideLane : MonoBehaviour
     {
         for (int i = 0; i < laneMeshs.Count; i++)
         {
-            GameObject tempLaneMesh = laneMeshs[i];
-
             // Renderer.material gives each lane its own material instance.
-            tempLaneMesh.GetComponent<Renderer>().material = laneMaterial;
+            laneMeshs[i].GetComponent<Renderer>().material = laneMaterial;
 
         }
     }
