@@ -153,8 +153,8 @@ public class BossMonster : MonoBehaviour {
         // Spawns one bullet per fire point on each call.
         foreach (Transform pos in firePos)
         {
-            GameObject monster = ObjectPooler.instance.GetPooledGameObject(mBullet);
-            monster.transform.position = pos.position;
+            GameObject bullet = ObjectPooler.instance.GetPooledGameObject(mBullet);
+            bullet.transform.position = pos.position;
         }
     }
 }

@@ -67,10 +67,10 @@ public class DropMonster : MonoBehaviour {
 			if (monsterPos.y <= 0) {
 				monsterPos.y = 0;
 				isGround = true;
-				Explosion x = ObjectPooler.instance.GetPooledGameObject(explosion).GetComponent<Explosion>();
+				Explosion effect = ObjectPooler.instance.GetPooledGameObject(explosion).GetComponent<Explosion>();
 				// The explosion is placed at the previous frame's position, because
 				// transform.position is only updated on the next line.
-				x.gameObject.transform.position = transform.position;
+				effect.gameObject.transform.position = transform.position;
 			}
 			transform.position = monsterPos;
 		}
@@ -85,8 +85,8 @@ public class DropMonster : MonoBehaviour {
 	{
 		if (other.tag.Equals ("Ground") && !isGround) {
 			isGround = true;
-			Explosion x = ObjectPooler.instance.GetPooledGameObject(explosion).GetComponent<Explosion>();
-			x.gameObject.transform.position = transform.position + new Vector3(-0.5f,0.2f,0);
+			Explosion effect = ObjectPooler.instance.GetPooledGameObject(explosion).GetComponent<Explosion>();
+			effect.gameObject.transform.position = transform.position + new Vector3(-0.5f,0.2f,0);
 			
 		} else if (other.tag.Equals ("Player")) {
 			// A super or already-dead car destroys the monster instead of being killed by it.
@@ -94,15 +94,15 @@ public class DropMonster : MonoBehaviour {
 				other.GetComponent<MotorCollider>().car.PlayAudio(1);
 				ColliderToDie();
 			}	else {
-				Explosion x = ObjectPooler.instance.GetPooledGameObject(dieExplosion).GetComponent<Explosion>();
-				x.gameObject.transform.position = transform.position + new Vector3(0.5f,0.2f,0);
-				x.gameObject.transform.rotation = Quaternion.Euler (new Vector3(300, 80, 0));
+				Explosion effect = ObjectPooler.instance.GetPooledGameObject(dieExplosion).GetComponent<Explosion>();
+				effect.gameObject.transform.position = transform.position + new Vector3(0.5f,0.2f,0);
+				effect.gameObject.transform.rotation = Quaternion.Euler (new Vector3(300, 80, 0));
 				if(transform.GetChild(0).GetComponent<RandCube>() != null){
 					// The index must lie inside the six entries of diecolor.
 					Vector3 color = diecolor[transform.GetChild(0).GetComponent<RandCube>().randMaterial];
-					x.SetEffectColor(color.x/255,color.y/255,color.z/255);
+					effect.SetEffectColor(color.x/255,color.y/255,color.z/255);
 				}	else {
-					x.SetEffectColor(dieEffectColor.r,dieEffectColor.g,dieEffectColor.b);
+					effect.SetEffectColor(dieEffectColor.r,dieEffectColor.g,dieEffectColor.b);
 				}
 				// The monster is pooled before CarDie is called; the collider reference stays
 				// usable after that.
@@ -126,14 +126,14 @@ public class DropMonster : MonoBehaviour {
 	/// car.
 	/// </summary>
 	public void ColliderToDie(){
-		Explosion x = ObjectPooler.instance.GetPooledGameObject(dieExplosion).GetComponent<Explosion>();
-		x.gameObject.transform.position = transform.position + new Vector3(0.5f,0.2f,0);
-		x.gameObject.transform.rotation = Quaternion.Euler (new Vector3(300, 80, 0));
+		Explosion effect = ObjectPooler.instance.GetPooledGameObject(dieExplosion).GetComponent<Explosion>();
+		effect.gameObject.transform.position = transform.position + new Vector3(0.5f,0.2f,0);
+		effect.gameObject.transform.rotation = Quaternion.Euler (new Vector3(300, 80, 0));
 		if(transform.GetChild(0).GetComponent<RandCube>() != null){
 			Vector3 color = diecolor[transform.GetChild(0).GetComponent<RandCube>().randMaterial];
-			x.SetEffectColor(color.x/255,color.y/255,color.z/255);
+			effect.SetEffectColor(color.x/255,color.y/255,color.z/255);
 		}	else {
-			x.SetEffectColor (dieEffectColor.r, dieEffectColor.g, dieEffectColor.b);
+			effect.SetEffectColor (dieEffectColor.r, dieEffectColor.g, dieEffectColor.b);
 		}
 		ObjectPooler.instance.DestroyGameObject(gameObject);
 	}

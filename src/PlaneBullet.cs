@@ -28,8 +28,8 @@ public class PlaneBullet : MonoBehaviour {
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.tag.Equals ("Ground")) {
-			Explosion x = ObjectPooler.instance.GetPooledGameObject(onGroundExp).GetComponent<Explosion>();
-			x.gameObject.transform.position = transform.position + new Vector3(0,0.2f,0);
+			Explosion explosion = ObjectPooler.instance.GetPooledGameObject(onGroundExp).GetComponent<Explosion>();
+			explosion.gameObject.transform.position = transform.position + new Vector3(0,0.2f,0);
 			ObjectPooler.instance.DestroyGameObject(gameObject);
 		} else if (other.tag.Equals ("Player")) {
 			// A super or already-dead car is not killed again, but the bullet is still consumed.

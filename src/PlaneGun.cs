@@ -25,8 +25,8 @@ public class PlaneGun : MonoBehaviour {
 	}
 
 	public void createBullets(){
-		PlaneBullet x = ObjectPooler.instance.GetPooledGameObject(bulletPrefab).GetComponent<PlaneBullet>();
-		x.gameObject.transform.position = this.transform.position;
-		x.gameObject.transform.rotation = this.transform.rotation;
+		PlaneBullet bullet = ObjectPooler.instance.GetPooledGameObject(bulletPrefab).GetComponent<PlaneBullet>();
+		bullet.gameObject.transform.position = this.transform.position;
+		bullet.gameObject.transform.rotation = this.transform.rotation;
 	}
 }

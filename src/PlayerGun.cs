@@ -27,8 +27,8 @@ public class PlayerGun : MonoBehaviour {
 	}
 	
 	public void createBullets(){
-		BuffBullet x = ObjectPooler.instance.GetPooledGameObject(bulletPrefab).GetComponent<BuffBullet>();
-		x.gameObject.transform.position = this.transform.position;
+		BuffBullet bullet = ObjectPooler.instance.GetPooledGameObject(bulletPrefab).GetComponent<BuffBullet>();
+		bullet.gameObject.transform.position = this.transform.position;
 		if(gunSound != null){
 			gunSound.PlaySoundRound();
 		}
