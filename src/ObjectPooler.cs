@@ -50,7 +50,6 @@ public class ObjectPooler : MonoBehaviour {
 			pool = new List<GameObject>();
 			pools[poolName] = pool;
 		}
-		pool.RemoveAll(go => go == null);
 		return pool;
 	}
 }
